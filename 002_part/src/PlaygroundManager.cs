@@ -297,8 +297,8 @@ public class playgroundManager : MonoBehaviour {
 	public void smoothPitch (string newVal)
 	{
 		if (myMusicObject){
-			// Throws a FormatException if newVal is not an integer.
-			myMusicObject.SendMessage("smoothPitch", int.Parse(newVal), SendMessageOptions.DontRequireReceiver);
+			// Music.smoothPitch takes a float, so the value is parsed as one; a non-number throws.
+			myMusicObject.SendMessage("smoothPitch", float.Parse(newVal, System.Globalization.CultureInfo.InvariantCulture), SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

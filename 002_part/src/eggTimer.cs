@@ -101,9 +101,23 @@ public class eggTimer : MonoBehaviour {
 	public void switchTimer() { isActive = !isActive;  }
 	
 	public void addTime(float howMuch){
-		
+			dumTime += howMuch;
 			endTime = Time.realtimeSinceStartup + dumTime;
 			
 			endTime = Mathf.Floor(endTime);
+	}
+	
+	/// <summary>
+	/// changeClockScript's steps: one hour, minute or second up or down.
+	/// </summary>
+	public void hitButton(string which){
+		switch(which){
+			case "addHour": addTime(3600); break;
+			case "subHour": addTime(-3600); break;
+			case "addMinute": addTime(60); break;
+			case "subMinute": addTime(-60); break;
+			case "addSecond": addTime(1); break;
+			case "subSecond": addTime(-1); break;
+		}
 	}
 }

@@ -152,6 +152,7 @@ public class publicVars : UnityEngine.MonoBehaviour
         {
             UnityEngine.PlayerPrefs.SetInt("myCoins", 0);
             UnityEngine.PlayerPrefs.Save();
+            loadCoins();
         }
     }
 
