@@ -704,7 +704,7 @@ namespace UnityEngine
         public static void Reset(string prefsPath)
         {
             objects.Clear(); routines.Clear(); asyncOps.Clear(); pendingDestroys.Clear(); scenes.Clear(); touching.Clear();
-            pendingLoad = null; frame = 0; time = realtime = 0;
+            pendingLoad = null; frame = 0; time = realtime = 0; frameSeconds = 0.02f;
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
             Input.held = false; Input.position = Vector3.zero; Input.keysUp.Clear();
             Screen.orientation = ScreenOrientation.LandscapeLeft; Screen.sleepTimeout = SleepTimeout.SystemSetting;

@@ -33,7 +33,14 @@ public abstract class GameTest : IDisposable
         publicVars.loadPrefs();
     }
 
-    public void Dispose() => File.Delete(prefsPath);
+    /// <summary>Set by a test whose engine logs an error on purpose.</summary>
+    protected bool errorsExpected;
+
+    public void Dispose()
+    {
+        File.Delete(prefsPath);
+        if (!errorsExpected) Assert.Empty(Debug.errors);
+    }
 
     /// <summary>A new object holding one component.</summary>
     protected static T Make<T>(string name = null) where T : Component, new() => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
