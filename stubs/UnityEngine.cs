@@ -447,6 +447,10 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
+        /// <summary>host-only: the children, in the order they were parented.</summary>
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
 
@@ -495,7 +499,7 @@ namespace UnityEngine
         internal Vector3 Min => center - size / 2;
         internal Vector3 Max => center + size / 2;
 
-        /// <summary>The distance along the ray to this (possibly rotated) box, or -1 when it misses.</summary>
+        /// <summary>The distance along the ray to this (possibly rotated) box, or -1 when it misses or starts inside it.</summary>
         internal float Intersect(Ray ray)
         {
             var o = transform.InverseTransformPoint(ray.origin);
@@ -509,7 +513,7 @@ namespace UnityEngine
                 near = Math.Max(near, Math.Min(t1, t2));
                 far = Math.Min(far, Math.Max(t1, t2));
             }
-            return near > far || far < 0 ? -1 : Math.Max(near, 0);
+            return near > far || near < 0 ? -1 : near;
         }
 
         /// <summary>The world-space box around this collider's corners.</summary>
