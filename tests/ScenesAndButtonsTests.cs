@@ -25,12 +25,7 @@ public class ScenesAndButtonsTests : GameTest
         Host.Frame();
         Tap(load.gameObject);
         Host.Run(1);
-        var screen = ScreenOf(load.gameObject);
-        Host.Press(screen);
-        Host.Frame();
-        Host.Move(new Vector2(screen.x + 40, screen.y));
-        Host.Release();
-        Host.Frame();
+        DragOff(load.gameObject, 40);
         Assert.Empty(blend.calls);
         Tap(load.gameObject);
         Assert.Equal(new[] { "blendIn" }, blend.calls);
@@ -43,6 +38,17 @@ public class ScenesAndButtonsTests : GameTest
         Tap(load.gameObject);
         Host.Frame();
         Assert.Equal(("Next", "Credits"), (Application.loadedLevelName, publicVars.previousScene));
+    }
+
+    /// <summary>Presses on the object and lets go px pixels to its right.</summary>
+    void DragOff(GameObject go, float px)
+    {
+        var at = ScreenOf(go);
+        Host.Press(at);
+        Host.Frame();
+        Host.Move(new Vector2(at.x + px, at.y));
+        Host.Release();
+        Host.Frame();
     }
 
     sceneLoadBehaviour Advert(bool adsOn, bool withAdvertObject = true)
@@ -163,12 +169,7 @@ public class ScenesAndButtonsTests : GameTest
         button.ignoreInputInSeconds = 1;
         Tap(button.gameObject);
         Host.Run(1);
-        var screen = ScreenOf(button.gameObject);
-        Host.Press(screen);
-        Host.Frame();
-        Host.Move(new Vector2(screen.x + 35, screen.y));
-        Host.Release();
-        Host.Frame();
+        DragOff(button.gameObject, 35);
         Assert.Empty(target.calls);
         Host.Run(1);
         button.blockFor = 2;
