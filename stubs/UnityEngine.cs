@@ -606,8 +606,6 @@ namespace UnityEngine
         }
 
         public AnimationState this[string name] => States.TryGetValue(name, out var s) ? s : null;
-        public bool isPlaying => current != null;
-        public bool IsPlaying(string name) => current?.name == name;
 
         public bool Play() => clip != null && Play(clip.name);
 
