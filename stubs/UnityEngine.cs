@@ -233,8 +233,7 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(string name)
         {
             var op = new AsyncOperation { scene = name };
-            if (Host.SceneName(name) == null) Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-            else Host.asyncOps.Add(op);
+            if (Host.HasScene(name)) Host.asyncOps.Add(op);
             return op;
         }
     }
@@ -469,7 +468,7 @@ namespace UnityEngine
     {
         public float fieldOfView = 60;
 
-        public static Camera main => Host.Live().SelectMany(o => o.components).OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
+        public static Camera main => Host.Components().OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.tag == "MainCamera");
 
         float Tan => (float)Math.Tan(fieldOfView * Math.PI / 360);
         float Aspect => Screen.width / (float)Screen.height;
@@ -537,7 +536,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
         {
             hit = default;
-            foreach (var c in Host.Live().SelectMany(o => o.components).OfType<BoxCollider>().Where(c => c.enabled))
+            foreach (var c in Host.Colliders())
             {
                 float t = c.Intersect(ray);
                 if (t >= 0 && t <= distance && (!hit.collider || t < hit.distance)) hit = new RaycastHit { collider = c, distance = t };
@@ -696,6 +695,7 @@ namespace UnityEngine
         internal static int frame;
         static readonly Dictionary<string, (int index, Action build)> scenes = new Dictionary<string, (int, Action)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<(Type, string, Type), MethodInfo> receivers = new Dictionary<(Type, string, Type), MethodInfo>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static double time, realtime;
 
@@ -718,7 +718,14 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, int index, Action build) => scenes[name] = (index, build);
 
-        internal static string SceneName(string name) => scenes.ContainsKey(name) ? name : null;
+        /// <summary>Whether a scene is registered under the name; logs the engine's error when it is not.</summary>
+        internal static bool HasScene(string name)
+        {
+            if (name != null && scenes.ContainsKey(name)) return true;
+            Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+            return false;
+        }
+
         internal static string SceneName(int index) => scenes.FirstOrDefault(s => s.Value.index == index).Key;
 
         /// <summary>Loads a registered scene now, as the engine does at start.</summary>
@@ -773,7 +780,7 @@ namespace UnityEngine
                 s.started = true;
                 Call(s, "Start");
             }
-            foreach (var body in Live().SelectMany(o => o.components).OfType<Rigidbody>().ToArray())
+            foreach (var body in Components().OfType<Rigidbody>().ToArray())
             {
                 body.transform.position += body.velocity * Time.deltaTime;
                 body.velocity *= Mathf.Clamp01(1 - body.drag * Time.deltaTime);
@@ -781,7 +788,7 @@ namespace UnityEngine
             Triggers();
             foreach (var s in Scripts().Where(s => s.started && s.enabled))
                 if (s.gameObject.activeInHierarchy && s) Call(s, "Update");
-            foreach (var c in Live().SelectMany(o => o.components).ToArray())
+            foreach (var c in Components().ToArray())
             {
                 if (c is Animation a && a.enabled) a.Tick(Time.deltaTime);
                 if (c is AudioSource au && au.enabled) au.Tick(frameSeconds);
@@ -809,11 +816,8 @@ namespace UnityEngine
 
         static void Load(string name)
         {
-            if (name == null || !scenes.TryGetValue(name, out var scene))
-            {
-                Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-                return;
-            }
+            if (!HasScene(name)) return;
+            var scene = scenes[name];
             var survivors = objects.Where(o => o.transform.parent == null && o.kept).ToArray();
             foreach (var o in objects.Where(o => o.transform.parent == null && !o.kept).ToArray()) DestroyNow(o);
             Application.loadedLevel = scene.index;
@@ -824,11 +828,13 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live() => objects.Where(o => o.inScene && o.activeInHierarchy);
 
-        static MonoBehaviour[] Scripts() => Live().SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray();
+        internal static IEnumerable<Component> Components() => Live().SelectMany(o => o.components);
+        internal static IEnumerable<BoxCollider> Colliders() => Components().OfType<BoxCollider>().Where(c => c.enabled);
+        static MonoBehaviour[] Scripts() => Components().OfType<MonoBehaviour>().ToArray();
 
         static void Triggers()
         {
-            var colliders = Live().SelectMany(o => o.components).OfType<BoxCollider>().Where(c => c.enabled).ToArray();
+            var colliders = Colliders().ToArray();
             var boxes = colliders.Select(c => c.Bounds()).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
@@ -883,6 +889,13 @@ namespace UnityEngine
 
         /// <summary>The method SendMessage calls: one whose parameter takes the value, else a parameterless one.</summary>
         internal static MethodInfo Receiver(Type type, string name, object value)
+        {
+            var key = (type, name, value?.GetType());
+            if (!receivers.TryGetValue(key, out var m)) receivers[key] = m = FindReceiver(type, name, value);
+            return m;
+        }
+
+        static MethodInfo FindReceiver(Type type, string name, object value)
         {
             var one = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == 1 && (value == null
