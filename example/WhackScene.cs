@@ -99,7 +99,7 @@ public class WhackScene
             hole.lvlSpawnDuration = Enumerable.Range(0, 10).Select(l => 3f - 0.2f * l).ToArray();
             (hole.myCoinSymbol, hole.myBombSymbol) = (coinPrefab, bombPrefab);
             var button = hole.gameObject.AddComponent<actionBtn>();
-            (button.myInterface, button.myAction, button.RecognizeMouseDown, button.RecognizeMouseUp) = (hole.gameObject, "whackContent", true, false);
+            (button.myInterface, button.myAction, button.RecognizeMouseDown, button.RecognizeMouseUp, button.pauseEnabled) = (hole.gameObject, "whackContent", true, false, true);
         }
 
         misses = Make<UILabel>("missesPanel");

@@ -177,7 +177,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
         /// <summary>host-only: the file Save writes and the next start reads.</summary>
-        public static string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "002_part", "prefs.json");
+        public static string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "002_part", "prefs.json");
 
         internal static void Load()
         {
