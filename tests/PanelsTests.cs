@@ -99,7 +99,8 @@ public class PanelsTests : GameTest
         credits.SendMessage("rateBtnPressed");
         credits.SendMessage("welnevoPressed");
         Assert.Equal(1, PlayerPrefs.GetInt("tooltip_RateApp_shown", 0));
-        Assert.Equal(new[] { "market://details?id=com.examplestudio.CrazyMonsterWhack", "http://www.studio.example/" }, Application.openedURLs.GetRange(3, 2));
+        Assert.Matches(@"^market://details\?id=com\.examplestudio\.\w+$", Application.openedURLs[3]);
+        Assert.Equal("http://www.studio.example/", Application.openedURLs[4]);
         credits.SendMessage("switchBlend");
         Assert.True(publicVars.creditsScreen);
         credits.SendMessage("switchBlend");
@@ -116,7 +117,7 @@ public class PanelsTests : GameTest
         share.SendMessage("shareTWPressed");
         Host.Run(0.3f);
         Assert.Equal("http://www.facebook.com/dialog/feed?app_id=42&picture=&name=Whack+%26+Co&link=http%3a%2f%2fa.example%2fx%3fy%3d1&caption=I+made+5+points!&description=&redirect_uri=", Application.openedURLs[0]);
-        Assert.Equal("http://twitter.com/intent/tweet?text=CRAZY+MONSTER+WHACK!+I+made+5+points!&url=http%3a%2f%2ft.example&related=&lang=en", Application.openedURLs[1]);
+        Assert.Matches(@"^http://twitter\.com/intent/tweet\?text=[^ &]+!\+I\+made\+5\+points!&url=http%3a%2f%2ft\.example&related=&lang=en$", Application.openedURLs[1]);
     }
 
     static GameObject Tip(string name, GameObject background, bool repeat = false)

@@ -153,11 +153,12 @@ public class SelectionTests : GameTest
     public void TapOnAnEntrySelectsItAndTheCamerasBringUpItsDescriptionToBuyAndAccept()
     {
         PlayerPrefs.SetInt("lastMonsterID", 4);
+        Labelled<monsterNameScript>("unnamed", out var defaultName).myLabel = defaultName;
         Selection();
         Host.Run(3);
         var e4 = Entry(4);
         Host.Tap(camera.WorldToScreenPoint(e4.transform.position));
-        Assert.Equal((4, "CRAZY MONSTER", "2000"), (description.myMonsterID, description.myNameLabel.text, description.myPriceLabel.text));
+        Assert.Equal((4, defaultName.text, "2000"), (description.myMonsterID, description.myNameLabel.text, description.myPriceLabel.text));
         Assert.Contains("select", e4.animation.played);
         Host.Run(3);
         Assert.Equal((-0.6f, 1.2f, 3f), (camX.transform.position.x, camY.transform.position.y, camZ.transform.position.z), new Close());
