@@ -41,9 +41,9 @@ public class playgroundManager : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
+		myMusicObject = GameObject.Find("gameMusic");
 		startGame(publicVars.actStartLevel);
 		pauseDiff = 0;
-		myMusicObject = GameObject.Find("gameMusic");
 	}
 
 	// Update is called once per frame

@@ -87,6 +87,7 @@ public class actionBtn : MonoBehaviour
 				{
 					// Records whether the press began on this object; with checkForDownFirst set,
 					// the release acts only if it did.
+					wasCheckedForDown = false;
 					ray = GUI_CAM.ScreenPointToRay(Input.mousePosition);
 					if (Physics.Raycast((Ray)ray, out hit, 100.0f))
 					{

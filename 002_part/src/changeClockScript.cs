@@ -31,7 +31,7 @@ public class changeClockScript : MonoBehaviour {
 				firstTap = true;
 				Ray mouseRay = GUI_CAM.ScreenPointToRay(Input.mousePosition);
 				RaycastHit hit = new RaycastHit();
-				if(Physics.Raycast(mouseRay,out hit,100) && hit.transform.gameObject == this.gameObject){
+				if(isActive && Physics.Raycast(mouseRay,out hit,100) && hit.transform.gameObject == this.gameObject){
 					isTapped = true;
 					mouseStartPos = Input.mousePosition;
 				}

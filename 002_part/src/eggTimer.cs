@@ -87,7 +87,7 @@ public class eggTimer : MonoBehaviour {
 				if(dumTime > 24*3600)
 				dumTime = (24*3600);
 			}
-			else{ dumTime += Time.deltaTime * mul * (Input.mousePosition.x - startPoint.x); }
+			else{ dumTime += Time.deltaTime * mul * (Input.mousePosition.x - startPoint.x); if(dumTime < 0) dumTime = 0; }
 			
 			endTime = Time.realtimeSinceStartup + dumTime;
 			

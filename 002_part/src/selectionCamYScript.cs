@@ -23,7 +23,7 @@ public class selectionCamYScript : MonoBehaviour
 	public virtual void  Start()
 	{
 		myStartY = transform.position.y;
-		myX2GO.SetActive(false);
+		if (myX2GO) myX2GO.SetActive(false);
 	}
 	
 	public GameObject myX2GO;

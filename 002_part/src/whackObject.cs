@@ -367,7 +367,7 @@ public class whackSummaryManager : MonoBehaviour
 		{
 			// Runs after the score finishes plus 0.5 s. Each frame the label rises by 1 + 1% of
 			// the new total, capped at the total. Example: 10000 to 10200 goes 10103, then 10200.
-			this.totalScoreLabel.text = Mathf.Min(Mathf.Round(1 + int.Parse(this.totalScoreLabel.text) + 0.01f * this.targetTotalScore), (float)this.targetTotalScore).ToString();
+			this.totalScoreLabel.text = ((int)Mathf.Min(Mathf.Round(1 + int.Parse(this.totalScoreLabel.text) + 0.01f * this.targetTotalScore), (float)this.targetTotalScore)).ToString();
 		}
 		if (int.Parse(this.scoreLabel.text) < this.targetScore && !this.downCounting && this.counting)
 		{
