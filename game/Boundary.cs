@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 
 [Serializable]
 public class Boundary

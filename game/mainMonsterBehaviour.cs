@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class mainMonsterBehaviour : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -65,7 +64,7 @@ public class monsterDescriptionManager : MonoBehaviour
 		ignoreInput = true;
 		publicVars.myMonsterID = myMonsterID;
 		PlayerPrefs.SetInt("lastMonsterID", myMonsterID);
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", myMonsterID), "_name"), myNameLabel.text);
+		PlayerPrefs.SetString("monster_" + myMonsterID + "_name", myNameLabel.text);
 		PlayerPrefs.Save();
 		myTarget.SendMessage("wasAccepted", null, SendMessageOptions.DontRequireReceiver);
 		blendPanel.SendMessage("blendIn", null, SendMessageOptions.DontRequireReceiver);
@@ -91,7 +90,7 @@ public class monsterDescriptionManager : MonoBehaviour
 		{
 			publicVars.addCoins(-int.Parse(myPriceLabel.text));
 			myTarget.SendMessage("setAvailable", true, SendMessageOptions.DontRequireReceiver);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", myMonsterID), "_unlocked"), 1);
+			PlayerPrefs.SetInt("monster_" + myMonsterID + "_unlocked", 1);
 			PlayerPrefs.Save();
 			initMonster(myMonsterID);
 			StartCoroutine(showMe());
@@ -110,9 +109,9 @@ public class monsterDescriptionManager : MonoBehaviour
 	public virtual void initMonster(int monsterID)
 	{
 		myMonsterID = monsterID;
-		myNameLabel.text = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", monsterID), "_name"), "CRAZY MONSTER");
+		myNameLabel.text = PlayerPrefs.GetString("monster_" + monsterID + "_name", "CRAZY MONSTER");
 		myPriceLabel.text = publicVars.myPrice[monsterID].ToString();
-		isAvailable = PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", monsterID), "_unlocked"), 0) == 1;
+		isAvailable = PlayerPrefs.GetInt("monster_" + monsterID + "_unlocked", 0) == 1;
 		if (!isAvailable && publicVars.myPrice[monsterID] > publicVars.getCoins() && myBuyMoreGO)
 		{
 			myBuyMoreGO.SetActive(true);
@@ -186,7 +185,7 @@ public class monsterDescriptionManager : MonoBehaviour
 			publicVars.selectBGActive = true;
 		}
 		publicVars.monsterSelectEnabled = false;
-		myNameLabel.text = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", PlayerPrefs.GetInt("lastMonsterID", 0).ToString()), "_name"), "CRAZY MONSTER");
+		myNameLabel.text = PlayerPrefs.GetString("monster_" + PlayerPrefs.GetInt("lastMonsterID", 0) + "_name", "CRAZY MONSTER");
 		if (standardName)
 		{
 			standardName.SetActive(false);
@@ -205,7 +204,7 @@ public class monsterDescriptionManager : MonoBehaviour
 	{
 		publicVars.selectBGActive = false;
 		publicVars.monsterSelectEnabled = true;
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", myMonsterID), "_name"), myNameLabel.text);
+		PlayerPrefs.SetString("monster_" + myMonsterID + "_name", myNameLabel.text);
 		PlayerPrefs.Save();
 		publicVars.selectionCamActive = true;
 		if (myBackGround)

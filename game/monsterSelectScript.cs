@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -62,7 +61,7 @@ public class monsterSelectScript : MonoBehaviour
 	{
 		myID = newID;
 		gameObject.SendMessage("changeTexture", publicVars.myTextureArray[newID], SendMessageOptions.DontRequireReceiver);
-		myAvailableGO.SetActive(PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", myID), "_unlocked"), 0) == 1);
+		myAvailableGO.SetActive(PlayerPrefs.GetInt("monster_" + myID + "_unlocked", 0) == 1);
 	}
 
 	public virtual void Start()
@@ -130,7 +129,7 @@ public class monsterSelectScript : MonoBehaviour
 
 	public virtual void showMe()
 	{
-		myAvailableGO.SetActive(PlayerPrefs.GetInt(RuntimeServices.op_Addition(RuntimeServices.op_Addition("monster_", myID), "_unlocked"), 0) == 1);
+		myAvailableGO.SetActive(PlayerPrefs.GetInt("monster_" + myID + "_unlocked", 0) == 1);
 		GameObject item;
 		int index = 0;
 		GameObject[] showObjects = myShowObjects;

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class musicSwitch : MonoBehaviour
 {
@@ -20,7 +18,7 @@ public class musicSwitch : MonoBehaviour
 	{
 		// Resyncs when another script changes publicVars.musicEnabled; the reload reads
 		// PlayerPrefs, so the stored value replaces the changed flag.
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(isOn, publicVars.musicEnabled))
+		if (isOn != publicVars.musicEnabled)
 		{
 			reloadMusicSettings();
 		}

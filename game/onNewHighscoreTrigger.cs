@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Boo.Lang.Runtime;
-
 [System.Serializable]
 public class onNewHighscoreTrigger : MonoBehaviour
 {

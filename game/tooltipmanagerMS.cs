@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-
-using Boo.Lang.Runtime;
+using System.Collections.Generic;
 
 [System.Serializable]
 public class tooltipmanagerMS : MonoBehaviour
@@ -11,13 +9,13 @@ public class tooltipmanagerMS : MonoBehaviour
 	
 	public GameObject myBackground;
 	
-	private UnityScript.Lang.Array tooltipArray;
+	private List<GameObject> tooltipArray;
 	
 	public bool showOnStart;
 	
 	public GameObject firstTooltip;
 	
-	public float tooltipProbability = ((float)1);
+	public float tooltipProbability = 1f;
 	
 	public bool showFirstOnStart;
 	
@@ -25,7 +23,7 @@ public class tooltipmanagerMS : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		tooltipArray = ((UnityScript.Lang.Array)(new UnityScript.Lang.Array()));
+		tooltipArray = new List<GameObject>();
 		if (showOnStart) { StartCoroutine(showToolTip()); }
 		if (showFirstOnStart) { StartCoroutine(showFirstToolTip()); }
 	}
@@ -41,32 +39,21 @@ public class tooltipmanagerMS : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator initTooltips()
 	{
-		tooltipArray = ((UnityScript.Lang.Array)(new UnityScript.Lang.Array()));
+		tooltipArray = new List<GameObject>();
+		foreach (GameObject tooltip in tooltips)
 		{
-			int initIndex = 0;
-			GameObject[] initList = tooltips;
-			for (; initIndex < ((System.Array)initList).Length; ++initIndex)
-			{
-				GameObject tooltip = ((GameObject)initList[initIndex]);
-				tooltip.SetActive(true);
-				tooltip.SendMessage("initMe", null, SendMessageOptions.DontRequireReceiver);
-			}
+			tooltip.SetActive(true);
+			tooltip.SendMessage("initMe", null, SendMessageOptions.DontRequireReceiver);
 		}
 		yield return new WaitForSeconds(0.01f);
+		foreach (GameObject tooltip in tooltips)
 		{
-			int checkIndex = 0;
-			GameObject[] checkList = tooltips;
-			for (; checkIndex < ((System.Array)checkList).Length; ++checkIndex)
+			if (tooltip.activeSelf)
 			{
-				GameObject tooltip = ((GameObject)checkList[checkIndex]);
-				if (tooltip.activeSelf)
-				{
-					tooltipArray.Push(((GameObject)tooltip));
-					tooltip.SetActive(false);
-				}
+				tooltipArray.Add(tooltip);
+				tooltip.SetActive(false);
 			}
 		}
-		yield break;
 	}
 	
 	public virtual IEnumerator showToolTip()
@@ -91,18 +78,16 @@ public class tooltipmanagerMS : MonoBehaviour
 		}
 		// With the default tooltipProbability of 1 a tip shows whenever candidates exist; with
 		// 0.3, about three runs in ten show one.
-		if (UnityEngine.Random.Range(((float)0), 1f) <= tooltipProbability)
+		if (UnityEngine.Random.Range(0f, 1f) <= tooltipProbability)
 		{
-			GameObject[] myTip = ((GameObject[])tooltipArray.ToBuiltin(typeof(GameObject)));
-			if (tooltipArray.length > 0)
+			if (tooltipArray.Count > 0)
 			{
 				myBackground.SetActive(true);
 				publicVars.tooltipShown = true;
-				// The integer Range excludes its upper bound, so the index stays inside myTip.
-				if (isListedRandom){ myTip[UnityEngine.Random.Range(0, tooltipArray.length)].SetActive(true); }else{ myTip[0].SetActive(true); }
+				// The integer Range excludes its upper bound, so the index stays inside tooltipArray.
+				if (isListedRandom){ tooltipArray[UnityEngine.Random.Range(0, tooltipArray.Count)].SetActive(true); }else{ tooltipArray[0].SetActive(true); }
 			}
 		}
-		yield break;
 	}
 	
 	/// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using Boo.Lang;
 
 [Serializable]
 public class whackObject : MonoBehaviour
