@@ -63,7 +63,7 @@ public class sceneBlendScript : UnityEngine.MonoBehaviour
         }
         if (autoBlendOut)
         {
-            this.StartCoroutine_Auto(blendOut());
+            this.StartCoroutine(blendOut());
         }
     }
 

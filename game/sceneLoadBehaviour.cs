@@ -81,7 +81,7 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
         }
         else
         {
-            this.StartCoroutine_Auto(loadScene());
+            this.StartCoroutine(loadScene());
             loadStarted = true;
             advertReturn = true;
         }
@@ -102,7 +102,7 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
                 {
                     myFirstProgress.SetActive(true);
                 }
-                this.StartCoroutine_Auto(loadScene());
+                this.StartCoroutine(loadScene());
             }
         }
         if (myAsync == null)
@@ -138,7 +138,7 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
                     UnityEngine.Debug.Log("ALLOW ACTIVATION NOW!");
                     loadInited = true;
                     publicVars.gameDisabled = false;
-                    this.StartCoroutine_Auto(doNext());
+                    this.StartCoroutine(doNext());
                 }
             }
         }
@@ -179,9 +179,9 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
         myAdvertObject.SendMessage("loadAdvert", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
         lockuntil = UnityEngine.Time.realtimeSinceStartup + sceneLockOnAdverts;
         publicVars.gameDisabled = false;
-        this.StartCoroutine_Auto(delayCamDrive());
+        this.StartCoroutine(delayCamDrive());
         advertReturn = true;
-        this.StartCoroutine_Auto(loadScene());
+        this.StartCoroutine(loadScene());
         loadStarted = true;
         // Loading starts right away, and the fallback deadline is pushed out to 30 s.
         myTolerateTime = UnityEngine.Time.realtimeSinceStartup + 30;
@@ -212,10 +212,10 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
         myAdvertObject.SendMessage("loadAdvertAlt", null, UnityEngine.SendMessageOptions.DontRequireReceiver);
         lockuntil = UnityEngine.Time.realtimeSinceStartup + sceneLockOnAdverts;
         publicVars.gameDisabled = false;
-        this.StartCoroutine_Auto(delayCamDrive());
+        this.StartCoroutine(delayCamDrive());
         advertReturn = true;
         myTolerateTime = UnityEngine.Time.realtimeSinceStartup + 30;
-        this.StartCoroutine_Auto(loadScene());
+        this.StartCoroutine(loadScene());
         loadStarted = true;
     }
 

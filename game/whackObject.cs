@@ -414,7 +414,7 @@ public class whackSummaryManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.02f);
 		// Runs activateMe as its own coroutine after a short delay.
-		this.StartCoroutine_Auto(this.activateMe());
+		this.StartCoroutine(this.activateMe());
 	}
 
 	public virtual IEnumerator activateMe()

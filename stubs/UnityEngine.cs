@@ -404,8 +404,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-
         public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Method(GetType(), methodName, 0).Invoke(this, null));
     }
 
