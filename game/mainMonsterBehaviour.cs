@@ -16,7 +16,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 	
 	public GameObject myTargetHole;
 	
-	public float jumpTime = ((float)0.1f);
+	public float jumpTime = 0.1f;
 	
 	private Vector3 startPoint;
 	
@@ -30,7 +30,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 	
 	private Vector3 resetPosition;
 	
-	private float maxJumpHeigt = ((float)1f);
+	private float maxJumpHeigt = 1f;
 	
 	private float dumJumpHeight;
 	
@@ -90,7 +90,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 			if (!(Time.realtimeSinceStartup <= startTime + 0.05f))
 			{
 				myTargetHole = null;
-				animation.CrossFadeQueued(((AnimationClip)myIdleAnim).name, 0.2f, QueueMode.CompleteOthers);
+				animation.CrossFadeQueued(myIdleAnim.name, 0.2f, QueueMode.CompleteOthers);
 			}
 		}
 		if (!isIdling)
@@ -114,7 +114,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 		isIdling = false;
 		startTime = Time.realtimeSinceStartup;
 		myTargetHole = newTarget;
-		if (((System.Array)myWhackAnim).Length > 0){ animation.CrossFadeQueued(((AnimationClip)myWhackAnim[UnityEngine.Random.Range(0, ((System.Array)myWhackAnim).Length)]).name, 0.01f, QueueMode.PlayNow); }
+		if (myWhackAnim.Length > 0){ animation.CrossFadeQueued(myWhackAnim[UnityEngine.Random.Range(0, myWhackAnim.Length)].name, 0.01f, QueueMode.PlayNow); }
 		gameObject.SendMessage("setLookAtObject", newTarget, SendMessageOptions.DontRequireReceiver);
 	}
 	
@@ -141,7 +141,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 	{
 		myTempTarget = tempTarget;
 		// myTargetHole must be set here; it is blocked for 0.3 s.
-		myTargetHole.SendMessage("setBlockedFor", ((float)0.3f), SendMessageOptions.DontRequireReceiver);
+		myTargetHole.SendMessage("setBlockedFor", 0.3f, SendMessageOptions.DontRequireReceiver);
 		jump1 = true;
 		jump2 = false;
 		startPoint = transform.position;
@@ -156,28 +156,28 @@ public class mainMonsterBehaviour : MonoBehaviour
 	
 	public virtual void setDead()
 	{
-		animation.CrossFadeQueued(((AnimationClip)myKOAnim).name, 0.2f, QueueMode.PlayNow);
+		animation.CrossFadeQueued(myKOAnim.name, 0.2f, QueueMode.PlayNow);
 	}
 	
 	public virtual void dieAnimMisses()
 	{
-		if (((System.Array)myMissDieAnim).Length > 0){ animation.CrossFadeQueued(((AnimationClip)myMissDieAnim[UnityEngine.Random.Range(0, ((System.Array)myMissDieAnim).Length)]).name, 0.01f, QueueMode.PlayNow); }
-		if (((System.Array)myMissDieSound).Length > 0)
+		if (myMissDieAnim.Length > 0){ animation.CrossFadeQueued(myMissDieAnim[UnityEngine.Random.Range(0, myMissDieAnim.Length)].name, 0.01f, QueueMode.PlayNow); }
+		if (myMissDieSound.Length > 0)
 		{
 			// Pitch is random between half and double, and it is set even when sound is off.
 			myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
-			if (publicVars.soundEnabled){ myAudioSource.PlayOneShot(myMissDieSound[UnityEngine.Random.Range(0, ((System.Array)myMissDieSound).Length)], 1f); }
+			if (publicVars.soundEnabled){ myAudioSource.PlayOneShot(myMissDieSound[UnityEngine.Random.Range(0, myMissDieSound.Length)], 1f); }
 		}
 		missOver = true;
 	}
 	
 	public virtual void dieAnimBomb()
 	{
-		if (((System.Array)myBombDieAnim).Length > 0){ animation.CrossFadeQueued(((AnimationClip)myBombDieAnim[UnityEngine.Random.Range(0, ((System.Array)myBombDieAnim).Length)]).name, 0.01f, QueueMode.PlayNow); }
-		if (((System.Array)myBombDieSound).Length > 0)
+		if (myBombDieAnim.Length > 0){ animation.CrossFadeQueued(myBombDieAnim[UnityEngine.Random.Range(0, myBombDieAnim.Length)].name, 0.01f, QueueMode.PlayNow); }
+		if (myBombDieSound.Length > 0)
 		{
 			myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
-			if (publicVars.soundEnabled){ myAudioSource.PlayOneShot(myBombDieSound[UnityEngine.Random.Range(0, ((System.Array)myBombDieSound).Length)], 1f); }
+			if (publicVars.soundEnabled){ myAudioSource.PlayOneShot(myBombDieSound[UnityEngine.Random.Range(0, myBombDieSound.Length)], 1f); }
 		}
 	}
 	
@@ -186,16 +186,15 @@ public class mainMonsterBehaviour : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator newHighscore()
 	{
-		if (((System.Array)myNewHighscoreAnim).Length > 0){ animation.CrossFadeQueued(((AnimationClip)myNewHighscoreAnim[UnityEngine.Random.Range(0, ((System.Array)myNewHighscoreAnim).Length)]).name, 0.01f, QueueMode.PlayNow); }
-		if (((System.Array)myNewHighscoreSound).Length > 0)
+		if (myNewHighscoreAnim.Length > 0){ animation.CrossFadeQueued(myNewHighscoreAnim[UnityEngine.Random.Range(0, myNewHighscoreAnim.Length)].name, 0.01f, QueueMode.PlayNow); }
+		if (myNewHighscoreSound.Length > 0)
 		{
 			myAudioSource.pitch = UnityEngine.Random.Range(0.5f, 2f);
-			if (publicVars.soundEnabled){ myAudioSource.PlayOneShot(myNewHighscoreSound[UnityEngine.Random.Range(0, ((System.Array)myNewHighscoreSound).Length)], 1f); }
+			if (publicVars.soundEnabled){ myAudioSource.PlayOneShot(myNewHighscoreSound[UnityEngine.Random.Range(0, myNewHighscoreSound.Length)], 1f); }
 		}
 		missOver = true;
 		yield return new WaitForSeconds(5);
-		animation.CrossFadeQueued(((AnimationClip)myIdleAnim).name, 0.2f, QueueMode.PlayNow);
+		animation.CrossFadeQueued(myIdleAnim.name, 0.2f, QueueMode.PlayNow);
 		missOver = false;
-		yield break;
 	}
 }

@@ -52,13 +52,8 @@ public class monsterDisappearManager : MonoBehaviour
 
 	public virtual void setMeActive(bool act)
 	{
-		GameObject item;
-		int index = 0;
-		GameObject[] renderers = myRenderer;
-		int length = renderers.Length;
-		while (index < length)
+		foreach (GameObject item in myRenderer)
 		{
-			item = renderers[index];
 			if (act)
 			{
 				item.SendMessage("showMe", null, SendMessageOptions.DontRequireReceiver);
@@ -67,7 +62,6 @@ public class monsterDisappearManager : MonoBehaviour
 			{
 				item.SendMessage("hideMe", null, SendMessageOptions.DontRequireReceiver);
 			}
-			index++;
 		}
 	}
 }

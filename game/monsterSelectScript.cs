@@ -107,7 +107,6 @@ public class monsterSelectScript : MonoBehaviour
 			}
 			Ray ray = GUI_CAM.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
-			hit = default(RaycastHit);
 			if (Physics.Raycast(ray, out hit, 100f) && hit.transform.gameObject == gameObject)
 			{
 				if (myInterface)
@@ -130,30 +129,18 @@ public class monsterSelectScript : MonoBehaviour
 	public virtual void showMe()
 	{
 		myAvailableGO.SetActive(PlayerPrefs.GetInt("monster_" + myID + "_unlocked", 0) == 1);
-		GameObject item;
-		int index = 0;
-		GameObject[] showObjects = myShowObjects;
-		int length = showObjects.Length;
-		while (index < length)
+		foreach (GameObject item in myShowObjects)
 		{
-			item = showObjects[index];
 			item.SetActive(true);
-			index++;
 		}
 	}
 
 	public virtual void hideMe()
 	{
 		myAvailableGO.SetActive(false);
-		GameObject item;
-		int index = 0;
-		GameObject[] showObjects = myShowObjects;
-		int length = showObjects.Length;
-		while (index < length)
+		foreach (GameObject item in myShowObjects)
 		{
-			item = showObjects[index];
 			item.SetActive(false);
-			index++;
 		}
 	}
 

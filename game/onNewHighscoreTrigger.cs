@@ -42,34 +42,19 @@ public class onNewHighscoreTrigger : MonoBehaviour
 			wasShot = true;
 			newHigh = true;
 			scoreWhack = publicVars.whacks;
+			foreach (GameObject actObj in myActivateObjects)
 			{
-				int activateIndex = 0;
-				GameObject[] activateList = myActivateObjects;
-				for (; activateIndex < ((System.Array)activateList).Length; ++activateIndex)
-				{
-					GameObject actObj = ((GameObject)activateList[activateIndex]);
-					actObj.SetActive(true);
-				}
+				actObj.SetActive(true);
 			}
+			foreach (GameObject myInst in myInstObjects)
 			{
-				int instIndex = 0;
-				GameObject[] instList = myInstObjects;
-				for (; instIndex < ((System.Array)instList).Length; ++instIndex)
-				{
-					GameObject myInst = ((GameObject)instList[instIndex]);
-					// Copies keep the prefab's own rotation and spawn at mySpawnPosition.
-					UnityEngine.Object.Instantiate(myInst, mySpawnPosition.transform.position, myInst.transform.rotation);
-				}
+				// Copies keep the prefab's own rotation and spawn at mySpawnPosition.
+				UnityEngine.Object.Instantiate(myInst, mySpawnPosition.transform.position, myInst.transform.rotation);
 			}
+			foreach (AudioClip newSound in mySounds)
 			{
-				int soundIndex = 0;
-				AudioClip[] soundList = mySounds;
-				for (; soundIndex < ((System.Array)soundList).Length; ++soundIndex)
-				{
-					AudioClip newSound = ((AudioClip)soundList[soundIndex]);
-					// All clips start together at the spawn position.
-					if (publicVars.soundEnabled){ AudioSource.PlayClipAtPoint(newSound, mySpawnPosition.transform.position); }
-				}
+				// All clips start together at the spawn position.
+				if (publicVars.soundEnabled){ AudioSource.PlayClipAtPoint(newSound, mySpawnPosition.transform.position); }
 			}
 		}
 	}

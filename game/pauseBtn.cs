@@ -39,7 +39,6 @@ public class pauseBtn : MonoBehaviour
 			}
 			Ray ray = GUI_CAM.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
-			hit = default(RaycastHit);
 			if (Physics.Raycast(ray, out hit, 100f) && hit.transform.gameObject == gameObject)
 			{
 				if (myTommy)

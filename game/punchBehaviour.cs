@@ -51,7 +51,6 @@ public class punchBehaviour : UnityEngine.MonoBehaviour
             }
             UnityEngine.Ray ray = GUI_CAM.ScreenPointToRay(UnityEngine.Input.mousePosition);
             UnityEngine.RaycastHit hit;
-            hit = default(UnityEngine.RaycastHit);
             // The ray uses GUI_CAM, not the main camera, and reaches 100 units. The hit collider
             // must sit on this exact GameObject, so a collider on a child does not count.
             if (UnityEngine.Physics.Raycast(ray, out hit, 100) && hit.transform.gameObject == this.gameObject)

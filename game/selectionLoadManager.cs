@@ -15,19 +15,19 @@ public class selectionLoadManager : MonoBehaviour
 		// Each pass spawns one column with two entries: the even ID at y 1.2 and the odd ID at y
 		// -0.1. Fifty passes give IDs 0 to 99. The column x is i/2 × -1.3, so i = 4 gives -2.6.
 		for (i = 0; i < 99; i += 2) {
-			dumGO = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * (float)i * -1.3f, 1.2f, 0), gameObject.transform.rotation);
-			dumGO.SendMessage("initMonster", (object)i, SendMessageOptions.DontRequireReceiver);
+			dumGO = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * i * -1.3f, 1.2f, 0), gameObject.transform.rotation);
+			dumGO.SendMessage("initMonster", i, SendMessageOptions.DontRequireReceiver);
 			dumGO.transform.parent = transform;
 			dumGO.SendMessage("setNewMyCollider", myCameraCollider, SendMessageOptions.DontRequireReceiver);
 			dumGO.SendMessage("setCamera", myCamera, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setInterface", ((Component)myCamera).gameObject, SendMessageOptions.DontRequireReceiver);
+			dumGO.SendMessage("setInterface", myCamera.gameObject, SendMessageOptions.DontRequireReceiver);
 			dumGO.SendMessage("setMonsterDescription", myMonsterDescription, SendMessageOptions.DontRequireReceiver);
-			dumGO = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * (float)i * -1.3f, -0.1f, 0), gameObject.transform.rotation);
-			dumGO.SendMessage("initMonster", (object)(i + 1), SendMessageOptions.DontRequireReceiver);
+			dumGO = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * i * -1.3f, -0.1f, 0), gameObject.transform.rotation);
+			dumGO.SendMessage("initMonster", i + 1, SendMessageOptions.DontRequireReceiver);
 			dumGO.transform.parent = transform;
 			dumGO.SendMessage("setNewMyCollider", myCameraCollider, SendMessageOptions.DontRequireReceiver);
 			dumGO.SendMessage("setCamera", myCamera, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setInterface", ((Component)myCamera).gameObject, SendMessageOptions.DontRequireReceiver);
+			dumGO.SendMessage("setInterface", myCamera.gameObject, SendMessageOptions.DontRequireReceiver);
 			dumGO.SendMessage("setMonsterDescription", myMonsterDescription, SendMessageOptions.DontRequireReceiver);
 		}
 		var v1 = myCameraCollider.transform.position;
@@ -35,7 +35,7 @@ public class selectionLoadManager : MonoBehaviour
 		// lastMonsterID 7 gives -0.5 + 3 × -1.3 = -4.4.
 		v1.x = -0.5f + Mathf.Floor(PlayerPrefs.GetInt("lastMonsterID", 0) * 0.5f) * -1.3f;
 		myCameraCollider.transform.position = v1;
-		((Component)myCamera).SendMessage("zoomOut", PlayerPrefs.GetInt("lastMonsterID", 0));
+		myCamera.SendMessage("zoomOut", PlayerPrefs.GetInt("lastMonsterID", 0));
 	}
 	
 	public GameObject myCopyObject;

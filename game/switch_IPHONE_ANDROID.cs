@@ -13,14 +13,11 @@ public class switch_IPHONE_ANDROID : MonoBehaviour
 	/// </summary>
 	public virtual void  Start()
 	{
-		GameObject dum = null;
-		foreach(GameObject dum_loopVar in myANDROID_CONTENT) {
-			dum = dum_loopVar;
-			dum.gameObject.SetActive(true);
+		foreach(GameObject content in myANDROID_CONTENT) {
+			content.SetActive(true);
 		}
-		foreach(GameObject dum_loopVar in myIPHONE_CONTENT) {
-			dum = dum_loopVar;
-			dum.gameObject.SetActive(false);
+		foreach(GameObject content in myIPHONE_CONTENT) {
+			content.SetActive(false);
 		}
 	}
 	

@@ -21,7 +21,7 @@ public class textureManager : MonoBehaviour
 	/// </summary>
 	public virtual void  changeTexture(int which)
 	{
-		changeTexture((string)(publicVars.myTextureArray[which]));
+		changeTexture(publicVars.myTextureArray[which]);
 	}
 	
 	public virtual void  changeTexture(string which)

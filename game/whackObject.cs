@@ -365,13 +365,13 @@ public class whackSummaryManager : MonoBehaviour
 		{
 			// Runs after the score finishes plus 0.5 s. Each frame the label rises by 1 + 1% of
 			// the new total, capped at the total. Example: 10000 to 10200 goes 10103, then 10200.
-			this.totalScoreLabel.text = ((int)Mathf.Min(Mathf.Round(1 + int.Parse(this.totalScoreLabel.text) + 0.01f * this.targetTotalScore), (float)this.targetTotalScore)).ToString();
+			this.totalScoreLabel.text = ((int)Mathf.Min(Mathf.Round(1 + int.Parse(this.totalScoreLabel.text) + 0.01f * this.targetTotalScore), this.targetTotalScore)).ToString();
 		}
 		if (int.Parse(this.scoreLabel.text) < this.targetScore && !this.downCounting && this.counting)
 		{
 			// Each step is 1 + 1% of the target. Example: target 500 goes 0, 6, 12, and so on, in
 			// about 84 frames.
-			this.scoreLabel.text = Mathf.Min(Mathf.Round(1 + int.Parse(this.scoreLabel.text) + 0.01f * this.targetScore), (float)this.targetScore).ToString();
+			this.scoreLabel.text = Mathf.Min(Mathf.Round(1 + int.Parse(this.scoreLabel.text) + 0.01f * this.targetScore), this.targetScore).ToString();
 			if (int.Parse(this.scoreLabel.text) >= this.targetScore)
 			{
 				this.scoreLabel.text = this.targetScore.ToString();

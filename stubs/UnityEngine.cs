@@ -312,7 +312,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
         public bool activeSelf => activeFlag;
         public bool activeInHierarchy => activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
