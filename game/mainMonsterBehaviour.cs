@@ -87,7 +87,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 		{
 			// The hole is held for 0.05 s after the last start time; then idle is queued to play
 			// after the current clip ends.
-			if (!(Time.realtimeSinceStartup <= startTime + 0.05f))
+			if (Time.realtimeSinceStartup > startTime + 0.05f)
 			{
 				myTargetHole = null;
 				animation.CrossFadeQueued(myIdleAnim.name, 0.2f, QueueMode.CompleteOthers);
@@ -97,7 +97,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 		{
 			// Three seconds after the last whackAt, jumpToObject or JumpAndBack, the monster turns
 			// to the camera once; isIdling blocks repeats until the next whackAt.
-			if (!(Time.realtimeSinceStartup <= startTime + 3))
+			if (Time.realtimeSinceStartup > startTime + 3)
 			{
 				isIdling = true;
 				if (myCamera){ gameObject.SendMessage("setLookAtObject", myCamera, SendMessageOptions.DontRequireReceiver); }

@@ -70,7 +70,7 @@ public class monsterSelectScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!(UnityEngine.Random.Range(0f, 1f) >= 0.0025f))
+		if (UnityEngine.Random.Range(0f, 1f) < 0.0025f)
 		{
 			if (specialIdleAnims.Length > 0)
 			{
@@ -101,7 +101,7 @@ public class monsterSelectScript : MonoBehaviour
 				return;
 			}
 			mouseDown = false;
-			if (!(Vector2.Distance(startMousePos, Input.mousePosition) <= 30f))
+			if (Vector2.Distance(startMousePos, Input.mousePosition) > 30f)
 			{
 				return;
 			}
@@ -168,7 +168,7 @@ public class monsterSelectScript : MonoBehaviour
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name, 0.1f, QueueMode.CompleteOthers);
 		if (selectSound.Length > 0)
 		{
-			if (!(UnityEngine.Random.Range(0f, 1f) >= 0.1f))
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -194,7 +194,7 @@ public class monsterSelectScript : MonoBehaviour
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name, 0.1f, QueueMode.CompleteOthers);
 		if (acceptSound.Length > 0)
 		{
-			if (!(UnityEngine.Random.Range(0f, 1f) >= 0.1f))
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -220,7 +220,7 @@ public class monsterSelectScript : MonoBehaviour
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name, 0.1f, QueueMode.CompleteOthers);
 		if (purchaseSound.Length > 0)
 		{
-			if (!(UnityEngine.Random.Range(0f, 1f) >= 0.1f))
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}
@@ -247,7 +247,7 @@ public class monsterSelectScript : MonoBehaviour
 		myAnimObject.animation.CrossFadeQueued(idleAnim.name, 0.1f, QueueMode.CompleteOthers);
 		if (cancelSound.Length > 0)
 		{
-			if (!(UnityEngine.Random.Range(0f, 1f) >= 0.1f))
+			if (UnityEngine.Random.Range(0f, 1f) < 0.1f)
 			{
 				dumAud.pitch = UnityEngine.Random.Range(0.5f, 2f);
 			}

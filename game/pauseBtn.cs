@@ -33,7 +33,7 @@ public class pauseBtn : MonoBehaviour
 				return;
 			}
 			mouseDown = false;
-			if (!(Vector2.Distance(startMousePos, Input.mousePosition) <= 30f))
+			if (Vector2.Distance(startMousePos, Input.mousePosition) > 30f)
 			{
 				return;
 			}

@@ -45,7 +45,7 @@ public class punchBehaviour : UnityEngine.MonoBehaviour
             mouseDown = false;
             // If the pointer moved more than 30 pixels between press and release, the gesture is a
             // drag and is ignored.
-            if (!(UnityEngine.Vector2.Distance(startMousePos, UnityEngine.Input.mousePosition) <= 30))
+            if (UnityEngine.Vector2.Distance(startMousePos, UnityEngine.Input.mousePosition) > 30)
             {
                 return;
             }

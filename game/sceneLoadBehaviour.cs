@@ -91,7 +91,7 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
     {
         // Once the deadline passes and no load has started, loading begins, and the lock is
         // cleared so activation can follow immediately.
-        if (!(UnityEngine.Time.realtimeSinceStartup <= myTolerateTime))
+        if (UnityEngine.Time.realtimeSinceStartup > myTolerateTime)
         {
             if (!loadStarted)
             {
@@ -110,7 +110,7 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
             return;
         }
         // The progress bars get updates at most every refreshRate seconds (0.1 by default).
-        if (!(UnityEngine.Time.realtimeSinceStartup <= nextRefresh))
+        if (UnityEngine.Time.realtimeSinceStartup > nextRefresh)
         {
             if (startedLoading)
             {
@@ -131,7 +131,7 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
             // is not yet allowed, a load has started and this has not fired before. It also runs
             // when no advert scene is active and the load is done. loadInited makes the first
             // branch fire only once.
-            if (!(UnityEngine.Time.realtimeSinceStartup <= lockuntil) && !myAsync.allowSceneActivation && loadStarted && !loadInited || !active3D && myAsync.isDone)
+            if (UnityEngine.Time.realtimeSinceStartup > lockuntil && !myAsync.allowSceneActivation && loadStarted && !loadInited || !active3D && myAsync.isDone)
             {
                 if (advertReturn)
                 {
