@@ -18,17 +18,17 @@ public class appearManager : MonoBehaviour {
     /// appear and disappear mirror each other: each enables one list and disables the other.
     /// </summary>
     public void appear(){
-        foreach(MonoBehaviour ua in appearScript)
-            ua.enabled = true;
-        foreach(MonoBehaviour ub in disappearScript)
-            ub.enabled = false;
+        foreach(MonoBehaviour script in appearScript)
+            script.enabled = true;
+        foreach(MonoBehaviour script in disappearScript)
+            script.enabled = false;
     }
 
     public void disappear(){
-        foreach(MonoBehaviour ua in appearScript)
-            ua.enabled = false;
-        foreach(MonoBehaviour ub in disappearScript)
-            ub.enabled = true;
+        foreach(MonoBehaviour script in appearScript)
+            script.enabled = false;
+        foreach(MonoBehaviour script in disappearScript)
+            script.enabled = true;
     }
 
 }

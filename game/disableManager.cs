@@ -13,14 +13,14 @@ public class disableManager : MonoBehaviour {
 
     public void playAlarm(){
         myDisableBtn.SetActive(true);
-		foreach(GameObject ua in myAlarmGameObjects)
-			ua.SendMessage("playAlarm",null,SendMessageOptions.DontRequireReceiver);
+		foreach(GameObject alarmObject in myAlarmGameObjects)
+			alarmObject.SendMessage("playAlarm",null,SendMessageOptions.DontRequireReceiver);
 	}
     public void stopAlarm(){
 		myDisableBtn.SetActive(false);
 		// The ad call comes before the alarm objects are told to stop.
 		if(publicVars.adsEnabled) chartBoostManager.showChartboostFullscreen();
-		foreach(GameObject ua in myAlarmGameObjects)
-			ua.SendMessage("stopAlarm",null,SendMessageOptions.DontRequireReceiver);
+		foreach(GameObject alarmObject in myAlarmGameObjects)
+			alarmObject.SendMessage("stopAlarm",null,SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -15,7 +15,7 @@ public class eggTimer : MonoBehaviour {
 	public UILabel myLabel;
 	
 	public AnimationClip myAnimation;
-	private float dumTime = 1;
+	private float duration = 1;
 
 	public int hours;
 	public int minutes;
@@ -29,7 +29,7 @@ public class eggTimer : MonoBehaviour {
 		if(isActive){
 		
 			if(Time.realtimeSinceStartup >= endTime){ if(publicVars.soundEnabled) AudioSource.PlayClipAtPoint(mySound, Camera.main.transform.position);
-				dumTime = 0;
+				duration = 0;
 				endTime = Time.realtimeSinceStartup;
 				animation.CrossFadeQueued(myAnimation.name,0.5f,QueueMode.PlayNow);
 				isActive = false;
@@ -67,10 +67,10 @@ public class eggTimer : MonoBehaviour {
 			if(!firstPress){
 				startPoint = Input.mousePosition;
 				firstPress = true;
-				// A new press lifts dumTime to at least 1 s, so after the timer finishes a drag
+				// A new press lifts duration to at least 1 s, so after the timer finishes a drag
 				// starts from 1 s.
-				if(dumTime < 1)
-				dumTime = 1;
+				if(duration < 1)
+				duration = 1;
 			}
 			
 			float mul = 0.1f;
@@ -83,13 +83,13 @@ public class eggTimer : MonoBehaviour {
 			
 			if(startPoint.x < Input.mousePosition.x){
 				// Dragging right adds time scaled by distance, capped at 24 h (86400 s).
-				dumTime += Time.deltaTime * mul * (Input.mousePosition.x - startPoint.x);
-				if(dumTime > 24*3600)
-				dumTime = (24*3600);
+				duration += Time.deltaTime * mul * (Input.mousePosition.x - startPoint.x);
+				if(duration > 24*3600)
+				duration = (24*3600);
 			}
-			else{ dumTime += Time.deltaTime * mul * (Input.mousePosition.x - startPoint.x); if(dumTime < 0) dumTime = 0; }
+			else{ duration += Time.deltaTime * mul * (Input.mousePosition.x - startPoint.x); if(duration < 0) duration = 0; }
 			
-			endTime = Time.realtimeSinceStartup + dumTime;
+			endTime = Time.realtimeSinceStartup + duration;
 			
 			// Flooring keeps endTime on whole seconds.
 			endTime = Mathf.Floor(endTime);
@@ -101,8 +101,8 @@ public class eggTimer : MonoBehaviour {
 	public void switchTimer() { isActive = !isActive;  }
 	
 	public void addTime(float howMuch){
-			dumTime += howMuch;
-			endTime = Time.realtimeSinceStartup + dumTime;
+			duration += howMuch;
+			endTime = Time.realtimeSinceStartup + duration;
 			
 			endTime = Mathf.Floor(endTime);
 	}

@@ -22,7 +22,7 @@ public class playgroundManager : MonoBehaviour {
 	private bool isPitching;
 	private float startPitchTime;
 	private float pitchDuration;
-	private float dummyProgress;
+	private float rampProgress;
 	public GameObject myEndScreen;
 	public GameObject myPauseScreen;
 	public UILabel myMissesPanel;
@@ -62,26 +62,26 @@ public class playgroundManager : MonoBehaviour {
 			// Progress goes from 0 to 1 over speedDuration. Past 1 it snaps to the target, so the
 			// ramp always lands exactly. Example: with speedDuration 2.5 and 1.25 s gone, the
 			// speed is halfway.
-			dummyProgress = (Time.realtimeSinceStartup - startSpeedTime) / speedDuration;
-			if (dummyProgress > 1){
+			rampProgress = (Time.realtimeSinceStartup - startSpeedTime) / speedDuration;
+			if (rampProgress > 1){
 				myCamAnimObject.animation["cam_rotate"].speed = targetSpeed;
 				isSpeeding = false;
 			}else{
-				myCamAnimObject.animation["cam_rotate"].speed = Mathf.Lerp(startSpeed, targetSpeed, dummyProgress);
+				myCamAnimObject.animation["cam_rotate"].speed = Mathf.Lerp(startSpeed, targetSpeed, rampProgress);
 			}
 		}
 
 		//update music pitch
 		if (isPitching) {
-			dummyProgress = (Time.realtimeSinceStartup - startPitchTime) / pitchDuration;
-			if (dummyProgress > 1){
+			rampProgress = (Time.realtimeSinceStartup - startPitchTime) / pitchDuration;
+			if (rampProgress > 1){
 				if (myMusicObject){
 					myMusicObject.SendMessage("pitchMusic", targetPitch, SendMessageOptions.DontRequireReceiver);
 				}
 				isPitching = false;
 			}else{
 				if (myMusicObject){
-					myMusicObject.SendMessage("pitchMusic", Mathf.Lerp(startPitch, targetPitch, dummyProgress), SendMessageOptions.DontRequireReceiver);
+					myMusicObject.SendMessage("pitchMusic", Mathf.Lerp(startPitch, targetPitch, rampProgress), SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}

@@ -10,25 +10,25 @@ public class selectionLoadManager : MonoBehaviour
 	{
 		// Spawning waits 0.01 s, so it runs on a later frame rather than inside scene start.
 		yield return new WaitForSeconds(0.01f);
-		GameObject dumGO = null;
+		GameObject entry = null;
 		int i = 0;
 		// Each pass spawns one column with two entries: the even ID at y 1.2 and the odd ID at y
 		// -0.1. Fifty passes give IDs 0 to 99. The column x is i/2 × -1.3, so i = 4 gives -2.6.
 		for (i = 0; i < 99; i += 2) {
-			dumGO = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * i * -1.3f, 1.2f, 0), gameObject.transform.rotation);
-			dumGO.SendMessage("initMonster", i, SendMessageOptions.DontRequireReceiver);
-			dumGO.transform.parent = transform;
-			dumGO.SendMessage("setNewMyCollider", myCameraCollider, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setCamera", myCamera, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setInterface", myCamera.gameObject, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setMonsterDescription", myMonsterDescription, SendMessageOptions.DontRequireReceiver);
-			dumGO = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * i * -1.3f, -0.1f, 0), gameObject.transform.rotation);
-			dumGO.SendMessage("initMonster", i + 1, SendMessageOptions.DontRequireReceiver);
-			dumGO.transform.parent = transform;
-			dumGO.SendMessage("setNewMyCollider", myCameraCollider, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setCamera", myCamera, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setInterface", myCamera.gameObject, SendMessageOptions.DontRequireReceiver);
-			dumGO.SendMessage("setMonsterDescription", myMonsterDescription, SendMessageOptions.DontRequireReceiver);
+			entry = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * i * -1.3f, 1.2f, 0), gameObject.transform.rotation);
+			entry.SendMessage("initMonster", i, SendMessageOptions.DontRequireReceiver);
+			entry.transform.parent = transform;
+			entry.SendMessage("setNewMyCollider", myCameraCollider, SendMessageOptions.DontRequireReceiver);
+			entry.SendMessage("setCamera", myCamera, SendMessageOptions.DontRequireReceiver);
+			entry.SendMessage("setInterface", myCamera.gameObject, SendMessageOptions.DontRequireReceiver);
+			entry.SendMessage("setMonsterDescription", myMonsterDescription, SendMessageOptions.DontRequireReceiver);
+			entry = (GameObject)Instantiate(myCopyObject, new Vector3(0.5f * i * -1.3f, -0.1f, 0), gameObject.transform.rotation);
+			entry.SendMessage("initMonster", i + 1, SendMessageOptions.DontRequireReceiver);
+			entry.transform.parent = transform;
+			entry.SendMessage("setNewMyCollider", myCameraCollider, SendMessageOptions.DontRequireReceiver);
+			entry.SendMessage("setCamera", myCamera, SendMessageOptions.DontRequireReceiver);
+			entry.SendMessage("setInterface", myCamera.gameObject, SendMessageOptions.DontRequireReceiver);
+			entry.SendMessage("setMonsterDescription", myMonsterDescription, SendMessageOptions.DontRequireReceiver);
 		}
 		var v1 = myCameraCollider.transform.position;
 		// The camera collider starts on the saved entry's column, shifted by -0.5. For example,

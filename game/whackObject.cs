@@ -39,7 +39,7 @@ public class whackObject : MonoBehaviour
 
 	private bool isWhacked;
 
-	private int dumPosition;
+	private int particleIndex;
 
 	public virtual void Start()
 	{
@@ -83,10 +83,10 @@ public class whackObject : MonoBehaviour
 		}
 		if (this.objectAppearParticles.Length > 0)
 		{
-			this.dumPosition = UnityEngine.Random.Range(0, this.objectAppearParticles.Length);
+			this.particleIndex = UnityEngine.Random.Range(0, this.objectAppearParticles.Length);
 			// Appear particles take this object's rotation. Vanish and hit particles keep the
 			// prefab's own rotation.
-			UnityEngine.Object.Instantiate(this.objectAppearParticles[this.dumPosition], this.transform.position, this.transform.rotation);
+			UnityEngine.Object.Instantiate(this.objectAppearParticles[this.particleIndex], this.transform.position, this.transform.rotation);
 		}
 	}
 
@@ -137,8 +137,8 @@ public class whackObject : MonoBehaviour
 		}
 		if (this.objectDisappearParticles.Length > 0)
 		{
-			this.dumPosition = UnityEngine.Random.Range(0, this.objectDisappearParticles.Length);
-			UnityEngine.Object.Instantiate(this.objectDisappearParticles[this.dumPosition], this.transform.position, this.objectDisappearParticles[this.dumPosition].transform.rotation);
+			this.particleIndex = UnityEngine.Random.Range(0, this.objectDisappearParticles.Length);
+			UnityEngine.Object.Instantiate(this.objectDisappearParticles[this.particleIndex], this.transform.position, this.objectDisappearParticles[this.particleIndex].transform.rotation);
 		}
 		UnityEngine.Object.Destroy(this.gameObject, 1f);
 	}
@@ -168,14 +168,14 @@ public class whackObject : MonoBehaviour
 		}
 		if (this.whackParticles.Length > 0)
 		{
-			this.dumPosition = UnityEngine.Random.Range(0, this.whackParticles.Length);
-			UnityEngine.Object.Instantiate(this.whackParticles[this.dumPosition], this.transform.position, this.whackParticles[this.dumPosition].transform.rotation);
+			this.particleIndex = UnityEngine.Random.Range(0, this.whackParticles.Length);
+			UnityEngine.Object.Instantiate(this.whackParticles[this.particleIndex], this.transform.position, this.whackParticles[this.particleIndex].transform.rotation);
 		}
 		// Picked separately from the first particle set, so any pairing can occur.
 		if (this.whackParticles2.Length > 0)
 		{
-			this.dumPosition = UnityEngine.Random.Range(0, this.whackParticles2.Length);
-			UnityEngine.Object.Instantiate(this.whackParticles2[this.dumPosition], this.transform.position, this.whackParticles2[this.dumPosition].transform.rotation);
+			this.particleIndex = UnityEngine.Random.Range(0, this.whackParticles2.Length);
+			UnityEngine.Object.Instantiate(this.whackParticles2[this.particleIndex], this.transform.position, this.whackParticles2[this.particleIndex].transform.rotation);
 		}
 		UnityEngine.Object.Destroy(this.gameObject, 1f);
 	}
@@ -311,7 +311,7 @@ public class whackSummaryManager : MonoBehaviour
 
 	private bool downCounting;
 
-	private float strafetime;
+	private float totalCountStart;
 
 	private bool counting;
 
@@ -361,7 +361,7 @@ public class whackSummaryManager : MonoBehaviour
 		{
 			return;
 		}
-		if (int.Parse(this.totalScoreLabel.text) < this.targetTotalScore && this.downCounting && Time.realtimeSinceStartup > this.strafetime)
+		if (int.Parse(this.totalScoreLabel.text) < this.targetTotalScore && this.downCounting && Time.realtimeSinceStartup > this.totalCountStart)
 		{
 			// Runs after the score finishes plus 0.5 s. Each frame the label rises by 1 + 1% of
 			// the new total, capped at the total. Example: 10000 to 10200 goes 10103, then 10200.
@@ -376,7 +376,7 @@ public class whackSummaryManager : MonoBehaviour
 			{
 				this.scoreLabel.text = this.targetScore.ToString();
 				// Hands over to the total count after 0.5 s.
-				this.strafetime = Time.realtimeSinceStartup + 0.5f;
+				this.totalCountStart = Time.realtimeSinceStartup + 0.5f;
 				this.downCounting = true;
 				this.counting = false;
 			}
