@@ -75,7 +75,6 @@ public class achievementManager : MonoBehaviour
 		
 		// assuming it is not done
 		int id = (int) achievementTable[type];
-		string groupname = "grp."+achievementTable[type];
 		
 		// When not logged in nothing is recorded, so a later call tries again.
 		if(Swarm.isLoggedIn())

@@ -476,8 +476,4 @@ public class publicVars : UnityEngine.MonoBehaviour
             ownership[i] = UnityEngine.PlayerPrefs.GetInt("monster_" + i + "_unlocked", 0) == 1;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -64,8 +64,4 @@ public class punchBehaviour : UnityEngine.MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -193,8 +193,4 @@ public class sceneBlendScript : UnityEngine.MonoBehaviour
             this.gameObject.SetActive(false);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -218,8 +218,4 @@ public class sceneLoadBehaviour : UnityEngine.MonoBehaviour
         this.StartCoroutine(loadScene());
         loadStarted = true;
     }
-
-    public virtual void Main()
-    {
-    }
 }

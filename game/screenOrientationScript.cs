@@ -50,7 +50,7 @@ public class screenOrientationScript : UnityEngine.MonoBehaviour
         if (isEnabled)
         {
             UnityEngine.ScreenOrientation orientation = UnityEngine.Screen.orientation;
-            if (orientation == UnityEngine.ScreenOrientation.LandscapeRight || orientation == UnityEngine.ScreenOrientation.LandscapeRight || orientation == UnityEngine.ScreenOrientation.LandscapeLeft)
+            if (orientation == UnityEngine.ScreenOrientation.LandscapeRight || orientation == UnityEngine.ScreenOrientation.LandscapeLeft)
             {
                 if (!isBig)
                 {
@@ -118,9 +118,5 @@ public class screenOrientationScript : UnityEngine.MonoBehaviour
         {
             offsetObject.transform.localPosition = offsetObject.transform.localPosition - offsetVector;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

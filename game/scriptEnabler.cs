@@ -23,8 +23,4 @@ public class scriptEnabler : UnityEngine.MonoBehaviour
             script.enabled = true;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
