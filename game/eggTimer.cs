@@ -7,7 +7,6 @@ public class eggTimer : MonoBehaviour {
 	public float endTime = 0; //startAfterEndTime
 	
 	public bool isActive = false;
-	private float DumTime = 0;
 	private Vector2 startPoint;
 	private bool isPressed = false;
 	bool firstPress = false;

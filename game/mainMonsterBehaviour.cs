@@ -32,11 +32,7 @@ public class mainMonsterBehaviour : MonoBehaviour
 	
 	private float maxJumpHeigt = 1f;
 	
-	private float dumJumpHeight;
-	
 	private GameObject myTempTarget;
-	
-	private Vector3 dumStartPoint;
 	
 	private bool jump1;
 	
